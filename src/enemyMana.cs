@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class enemyMana : MonoBehaviour {
+
+	public float nextTime = 0;
+	public float fireRate;
+	public Rigidbody monst;
+	void Start () {
+	
+	}
+	
+	void Update () {
+		if(Time.time > nextTime){
+			nextTime = Time.time + fireRate;
+			Rigidbody clone;
+			clone = (Rigidbody)Instantiate(monst,transform.position,Quaternion.identity);
+			clone.velocity =  transform.TransformDirection(Vector3.down * 10);
+		}
+	}
+}
