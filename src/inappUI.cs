@@ -29,7 +29,7 @@ public class inappUI : MonoBehaviour {
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),bg,ScaleMode.StretchToFill,true,10.0F);
 		GUI.Label (new Rect (Screen.width * 0.339f, Screen.height * 0.07f, Screen.width * 0.346f, Screen.height * 0.064f), "", lab);
 		if(!isKey && GUI.Button(new Rect (Screen.width * 0.138f, Screen.height * 0.161f, Screen.width * 0.737f, Screen.height * 0.111f), "", bt1)){isKey = true;AndroidInternal.Instance.openAlixView(1);}
-		if(!isKey && GUI.Button(new Rect (Screen.width * 0.138f, Screen.height * 0.287f, Screen.width * 0.737f, Screen.height * 0.111f), "", bt2)){}
+		if(!isKey && GUI.Button(new Rect (Screen.width * 0.138f, Screen.height * 0.287f, Screen.width * 0.737f, Screen.height * 0.111f), "", bt2)){isKey = true;AndroidInternal.Instance.openAlixView(2);}
 		if(!isKey && GUI.Button(new Rect (Screen.width * 0.138f, Screen.height * 0.413f, Screen.width * 0.737f, Screen.height * 0.111f), "", bt3)){isKey = true;AndroidInternal.Instance.openAlixView(3);}
 		if(!isKey && GUI.Button(new Rect (Screen.width * 0.138f, Screen.height * 0.539f, Screen.width * 0.737f, Screen.height * 0.111f), "", bt4)){isKey = true;AndroidInternal.Instance.openAlixView(4);}
 		if(!isKey && GUI.Button(new Rect (Screen.width * 0.138f, Screen.height * 0.665f, Screen.width * 0.737f, Screen.height * 0.111f), "", bt5)){isKey = true;AndroidInternal.Instance.openAlixView(5);}

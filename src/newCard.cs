@@ -27,7 +27,7 @@ public class newCard : MonoBehaviour {
 		PlayerPrefs.SetString("cardinfo_"+stagedate.count, "" + stagedate.count + "|" + (stagedate.count*3+1) + "|1|0");
 		stagedate.cardinfo[stagedate.count,0]=stagedate.count.ToString();
 		stagedate.cardinfo[stagedate.count,1]=(stagedate.count*3+1).ToString();
-		stagedate.cardinfo[stagedate.count,1]="1";
+		stagedate.cardinfo[stagedate.count,2]="1";
 
 
 		iTween.MoveTo(gameObject,iTween.Hash("x",0,"time",2));
