@@ -343,8 +343,8 @@ public class myGame : MonoBehaviour {
 		PlayerPrefs.SetInt("cave1",0);			
 		PlayerPrefs.SetInt("key",1);		
 		Debug.Log("######################################################"+PlayerPrefs.GetInt("key"));
-		money = money + 1000;
-		PlayerPrefs.SetInt("mymoney",money);
+		allgold = allgold + 1000;
+		PlayerPrefs.SetInt("mymoney",allgold);
 		yield return null;
 		PlayerPrefs.SetInt ("playerLV1", 1);
 		Application.LoadLevel (1);
