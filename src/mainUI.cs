@@ -89,7 +89,7 @@ public class mainUI : MonoBehaviour {
 	void result(string msg) {
 		if (msg.Equals (AndroidInternal.Instance.getBtnLeft ())) {
 			int temp = Random.Range (500, 1000);
-			stagedate.mymoney += temp;
+			stagedate.mymoney = PlayerPrefs.GetInt ("mymoney") + temp;
 			PlayerPrefs.SetInt ("mymoney", stagedate.mymoney);
 			AndroidInternal.Instance.saveRQ();
 			AndroidInternal.Instance.sumSpree(temp);

@@ -95,9 +95,8 @@ public class Jobs {
 	[Fact]
 	public void DailyGiftIsTakenOnceADay () {
 		New();
-		int before = stagedate.mymoney;
 		Run("click 0.9 0.8", "dialog left");
-		int gift = PlayerPrefs.GetInt("mymoney") - before;
+		int gift = PlayerPrefs.GetInt("mymoney") - 100;
 		Assert.InRange(gift, 500, 999);
 		Assert.Equal(AndroidInternal.Instance.getDate(), PlayerPrefs.GetString("RQ"));
 		Assert.Contains("today's gift: " + gift + " G", log.ToString());
