@@ -42,7 +42,7 @@ namespace UnityEngine {
 			this.height = height;
 		}
 
-		public bool Contains (Vector2 point) {
+		internal bool Contains (Vector2 point) {
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}
 	}
@@ -61,7 +61,6 @@ namespace UnityEngine {
 
 	public class GUIContent {
 		public string text;
-		public Texture image;
 
 		public GUIContent (string text) {
 			this.text = text;
@@ -69,7 +68,6 @@ namespace UnityEngine {
 
 		public GUIContent (string text, Texture image) {
 			this.text = text;
-			this.image = image;
 		}
 	}
 
