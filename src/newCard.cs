@@ -9,18 +9,23 @@ public class newCard : MonoBehaviour {
 	public Texture2D titleImage;
 	public GameObject shop;
 	public Texture2D cardbg;
+	public bool isfull;
 	
 	void Awake(){
 
 	}
 	// Use this for initialization
 	void Start () {
-		stagedate.count++;
-		
+		// The table holds twelve cards (0-11); with all of them owned there is no new one to give.
+		isfull = stagedate.count >= 11;
+		if(!isfull){stagedate.count++;}
+		iTween.MoveTo(gameObject,iTween.Hash("x",0,"time",2));
+		iTween.RotateTo(gameObject,iTween.Hash("Z",180,"time",3));
 	}
 
 	// Update is called once per frame
 	void Update () {
+		if(isfull){return;}
 		renderer.material.mainTexture = cardImage[stagedate.count];
 		
 		PlayerPrefs.SetInt("cardcount", stagedate.count);
@@ -28,13 +33,6 @@ public class newCard : MonoBehaviour {
 		stagedate.cardinfo[stagedate.count,0]=stagedate.count.ToString();
 		stagedate.cardinfo[stagedate.count,1]=(stagedate.count*3+1).ToString();
 		stagedate.cardinfo[stagedate.count,2]="1";
-
-
-		iTween.MoveTo(gameObject,iTween.Hash("x",0,"time",2));
-		iTween.RotateTo(gameObject,iTween.Hash("Z",180,"time",3));
-
-
-
 		
 	}
 	void OnGUI(){

@@ -286,6 +286,12 @@ public class Jobs {
 		Assert.InRange(card.transform.eulerAngles.z, 20, 180);
 		Run("click 0.5 0.89", "frames 1");
 		Assert.Equal(2, Application.loadedLevel);
+		// With all twelve cards owned there is no new one: the count and the last card stay.
+		PlayerPrefs.SetInt("cardcount", 11);
+		PlayerPrefs.SetString("cardinfo_11", "11|34|5|70");
+		Go(3);
+		Run("spawn newCard", "frames 2");
+		Assert.Equal(new[] { "11", "11", "11|34|5|70" }, new[] { stagedate.count + "", PlayerPrefs.GetInt("cardcount") + "", PlayerPrefs.GetString("cardinfo_11") });
 	}
 
 	[Fact]
