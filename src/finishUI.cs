@@ -37,7 +37,7 @@ public class finishUI : MonoBehaviour {
 		else{exp = myGame.myscore;}
 		if(myGame.end && islvup == false){
 			print("exp"+exp1);
-			if(exp1 > 5000*lv1 && lv1<10){ lv1 ++;exp1=0;}
+			if(exp1 > 5000*lv1 && lv1<10){ lv1 ++;exp1=exp;}
 			else{exp1 += exp;}
 			StartCoroutine(lvup());
 		}

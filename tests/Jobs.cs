@@ -248,7 +248,7 @@ public class Jobs {
 
 	[Fact]
 	public void CardLevelsUpPastItsThresholdBelowLevelTen () {
-		foreach (var (card, after) in new[] { ("1|4|2|10001", "1|4|3|0"), ("1|4|2|10000", "1|4|2|10030"), ("1|4|10|99999", "1|4|10|100029") }) {
+		foreach (var (card, after) in new[] { ("1|4|2|10001", "1|4|3|30"), ("1|4|2|10000", "1|4|2|10030"), ("1|4|10|99999", "1|4|10|100029") }) {
 			Fly(paid: true, save: () => { PlayerPrefs.SetInt("cave1", 1); PlayerPrefs.SetString("cardinfo_1", card); });
 			Assert.Equal(after, PlayerPrefs.GetString("cardinfo_1"));
 		}
