@@ -157,7 +157,7 @@ public class enemyCreation : MonoBehaviour {
 		} else if (myGame.mydistan < 16500) {
 			m1 = mon[0];m2 = mon[8];m3 = mon[8];m4 = mon[8];m5 = mon[8];
 		} else {
-			m1 = mon[1];m2 = mon[8];m3 = mon[8];m4 = mon[8];
+			m1 = mon[1];m2 = mon[8];m3 = mon[8];m4 = mon[8];m5 = mon[8];
 		}
 		if (bigWave.Count < 10 && !myGame.ispause && Time.time > nextTime) {
 			nextTime = Time.time + rateTime;
