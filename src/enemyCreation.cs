@@ -179,11 +179,11 @@ public class enemyCreation : MonoBehaviour {
 	IEnumerator monstersgo(){
 		GameObject[] curmonster = new GameObject[5];
 		curmonster[0] =m1; curmonster[1] =m2; curmonster[2] =m3;curmonster[3] =m4; curmonster[4] = m5;
-		int[] W = bigWave[0];
-		GameObject M =(GameObject) (Instantiate (Monster, creatpoints[3].transform.position, Quaternion.identity));
+		int[] wave = bigWave[0];
+		GameObject group =(GameObject) (Instantiate (Monster, creatpoints[3].transform.position, Quaternion.identity));
 		for(int i =0 ;i<5;i++){
-			GameObject clone =(GameObject) (Instantiate (curmonster[i], creatpoints[W[i]].transform.position, Quaternion.identity));
-			clone.transform.parent = M.transform;
+			GameObject clone =(GameObject) (Instantiate (curmonster[i], creatpoints[wave[i]].transform.position, Quaternion.identity));
+			clone.transform.parent = group.transform;
 		}
 		yield return null;
 		bigWave.RemoveAt (0);
@@ -195,7 +195,6 @@ public class enemyCreation : MonoBehaviour {
 			if(!curWave.Contains(pointNO)) { curWave.Add(pointNO); }
 		}
 		yield return null;
-		int[] newTurn = curWave.ToArray ();
-		bigWave.Add (newTurn);
+		bigWave.Add (curWave.ToArray ());
 	}
 }
