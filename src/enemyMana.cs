@@ -12,8 +12,7 @@ public class enemyMana : MonoBehaviour {
 	void Update () {
 		if(Time.time > nextTime){
 			nextTime = Time.time + fireRate;
-			Rigidbody clone;
-			clone = (Rigidbody)Instantiate(monst,transform.position,Quaternion.identity);
+			Rigidbody clone = (Rigidbody)Instantiate(monst,transform.position,Quaternion.identity);
 			clone.velocity =  transform.TransformDirection(Vector3.down * 10);
 		}
 	}
