@@ -24,8 +24,7 @@ public class finishUI : MonoBehaviour {
 	void Start () {
 		mykey = PlayerPrefs.GetInt("key");
 		islvup= false;
-		string s = PlayerPrefs.GetString("cardinfo_"+id1);
-		string[] arrResult = s.Split('|');
+		string[] arrResult = PlayerPrefs.GetString("cardinfo_"+id1).Split('|');
 		typ1 = int.Parse(arrResult[1]);
 		lv1 =int.Parse(arrResult[2]);
 		exp1 =int.Parse(arrResult[3]);
