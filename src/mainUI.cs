@@ -19,8 +19,8 @@ public class mainUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		playerT.guiTexture.pixelInset=new Rect(0,0,(1024f*Screen.width/480f),(768f*Screen.height/800f));
-		logo.guiTexture.pixelInset=new Rect(0,0,((350f)*Screen.width/480f),((200f)*Screen.height/800f));
-		this.mykey = PlayerPrefs.GetInt ("key");
+		logo.guiTexture.pixelInset=new Rect(0,0,(350f*Screen.width/480f),(200f*Screen.height/800f));
+		mykey = PlayerPrefs.GetInt ("key");
 		
 		AndroidInternal.Instance.initResult ("BGimag", "result");
 	}
@@ -88,11 +88,11 @@ public class mainUI : MonoBehaviour {
 
 	void result(string msg) {
 		if (msg.Equals (AndroidInternal.Instance.getBtnLeft ())) {
-			int temp = Random.Range (500, 1000);
-			stagedate.mymoney = PlayerPrefs.GetInt ("mymoney") + temp;
+			int gift = Random.Range (500, 1000);
+			stagedate.mymoney = PlayerPrefs.GetInt ("mymoney") + gift;
 			PlayerPrefs.SetInt ("mymoney", stagedate.mymoney);
 			AndroidInternal.Instance.saveRQ();
-			AndroidInternal.Instance.sumSpree(temp);
+			AndroidInternal.Instance.sumSpree(gift);
 		}
 	}
 }
