@@ -261,7 +261,7 @@ public class myGame : MonoBehaviour {
 				}
 			
 
-			stHome.fontSize=(10);
+			stHome.fontSize=10;
 	
 			if(GUI.Button(new Rect(Screen.width*0.743f,Screen.height*0.809f,Screen.width*0.247f,Screen.height*0.186f),string.Empty,stHome)){
 				
@@ -269,7 +269,7 @@ public class myGame : MonoBehaviour {
 				
 			}
 			GUI.DrawTexture(new Rect(Screen.width*0.1f,Screen.height*0.15f,Screen.width*0.8f,Screen.height*0.4f),imageplayer,ScaleMode.StretchToFill,true,10.0f);
-			GUI.Label(new Rect(Screen.width*0.51f,Screen.height*0.21f,Screen.width*0.36f,Screen.height*0.07f),""+""+mydistan+"",stLabD);
+			GUI.Label(new Rect(Screen.width*0.51f,Screen.height*0.21f,Screen.width*0.36f,Screen.height*0.07f),""+mydistan,stLabD);
 			
 			GUI.Label(new Rect(Screen.width*0.51f,Screen.height*0.33f,Screen.width*0.36f,Screen.height*0.06f),""+myscore,stLabS);
 			
