@@ -53,7 +53,7 @@ public class stagedate : MonoBehaviour {
 
 		mymoney = PlayerPrefs.GetInt("mymoney");
 		count = PlayerPrefs.GetInt("cardcount");
-		print ("i have card count is_"+count+"contian:"+PlayerPrefs.GetString("cardinfo_"+0).ToString());
+		print ("i have card count is_"+count+"contian:"+PlayerPrefs.GetString("cardinfo_"+0));
 		// The table must exist before loadDate runs, since the coroutine fills it immediately.
 		cardinfo = new string[12,4];
 		StartCoroutine(loadDate());
