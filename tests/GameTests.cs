@@ -1,5 +1,5 @@
-// One short test a job of the game, then the rules they rest on, all through the example's levels and
-// commands. The engine stand-in's state is static, so the tests run one at a time.
+// One short test for each thing the game does, then the rules they rest on, all through the example's
+// levels and commands. The engine stand-in's state is static, so the tests run one at a time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs {
+public class GameTests {
 	readonly StringWriter log = new StringWriter();
 
 	// A first launch on a cleared save (gamenew writes it); a paid player then has key 1.
