@@ -87,7 +87,7 @@ public static class Program {
 		return images;
 	}
 
-	static GameObject Thing (GameObject go, string tag) {
+	static GameObject Collidable (GameObject go, string tag) {
 		go.tag = tag;
 		go.AddComponent<Collider>();
 		return go;
@@ -105,7 +105,7 @@ public static class Program {
 	}
 
 	static void Flight () {
-		GameObject player = Thing(new GameObject("player"), "N");
+		GameObject player = Collidable(new GameObject("player"), "N");
 		Add<playerContro>(player);
 		player.transform.position = new Vector3(0, -3, 0);
 		GameObject cam = new GameObject("Main Camera");
@@ -122,21 +122,21 @@ public static class Program {
 			ec.creatpoints[i].transform.position = new Vector3(i - 2, 5, 0);
 		}
 		ec.mon = new GameObject[9];
-		ec.mon[0] = Thing(Runtime.Prefab("gold"), "Untagged");
+		ec.mon[0] = Collidable(Runtime.Prefab("gold"), "Untagged");
 		Add<items>(ec.mon[0]).myvalue = 1;
 		for (int i = 1; i < 9; i++)
-			ec.mon[i] = Thing(Runtime.Prefab("mon" + i), "M");
+			ec.mon[i] = Collidable(Runtime.Prefab("mon" + i), "M");
 		enemyMana mana = Add<enemyMana>(ec.mon[1]);
 		mana.fireRate = 1;
-		mana.monst = Thing(Runtime.Prefab("fireball"), "M").AddComponent<Rigidbody>();
+		mana.monst = Collidable(Runtime.Prefab("fireball"), "M").AddComponent<Rigidbody>();
 		Add<monsterMove>(ec.Monster = Runtime.Prefab("Monster"));
-		ec.bigboom = Thing(Runtime.Prefab("bigboom"), "M");
+		ec.bigboom = Collidable(Runtime.Prefab("bigboom"), "M");
 		ec.player = player.transform;
 		ec.guide1 = Runtime.Prefab("guide1");
 		ec.guide2 = Runtime.Prefab("guide2");
 		ec.guide3 = Runtime.Prefab("guide3");
 		Add<finishUI>(new GameObject("finishUI")).images = Blanks(34);
-		Thing(new GameObject("edge"), "D");
+		Collidable(new GameObject("edge"), "D");
 	}
 
 	// The shop and the bag: the screens that would spawn "inapp" and "newCard" have no script in src/.
